@@ -243,6 +243,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	void initializeTutorial_Text ()
 	{
 		Intro_text (TutorialText [countOfIntroMsg], IntroductionDialog.transform.GetChild (1).GetChild (0).GetComponent<Text> ());
+		countOfIntroMsg++;
 		IntroductionDialog.SetActive (true);
 		small_dailoug.SetActive (false);
 	}
@@ -681,7 +682,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
     {
         if (thirdPersonControl)
         {
-            thirdPersonControl.transform.GetChild(1).GetChild(2).GetComponent<InvectorJoystick>().stopMovement = true;
+            thirdPersonControl.transform.GetChild(1).GetChild(2).GetComponent<InvectorJoystick>().stopMovement = false;
         }
         gp_3.SetActive(true);
     }
@@ -969,10 +970,11 @@ public class Gameplay_Script_Handler : MonoBehaviour {
                 nextbtn.SetActive(false);
                 Debug.Log("selectedLevel_Prefs" + selectedLevel_Prefs);
             }
-            // On day 10, the first time through, this branch only saves the flag and does not open
-            // the complete dialog here. After that flag is saved, later runs take the else branch.
+            // On day 10, the first time through, this branch saves the flag and opens the rate
+            // dialog; its not now button opens the complete dialog. Later runs take the else branch.
             if (PlayerPrefs.GetInt ("Selected_level", 1) == 10 && PlayerPrefs.GetInt ("rateDialoug_show") != 1) { //Rate Dialoug
 				PlayerPrefs.SetInt ("rateDialoug_show", 1);
+				rate_us_dialoug.SetActive (true);
 			} else { //Level Complete Dialoug
 				rate_us_dialoug.SetActive (false);
 				level_complete.SetActive (true);
