@@ -115,6 +115,7 @@ public class Hand_Over_Dump_Truck : MonoBehaviour {
 		camAnimated.Play ("LevelCompleteAnim");
 
 		yield return new WaitForSeconds (5f);
+		Gameplay_Script_Handler.gsh.level_complete_dailoug (1f);
 	}
 
 

@@ -27,10 +27,10 @@ public class QuizScreenHandler : MonoBehaviour
 
     void Start()
     {
-        GenerateNewEquation();
         RightAnswerCount = 0;
         WrongAnswerCount = 0;
         TotalQuestions = 0;     
+        GenerateNewEquation();
     }
 
     // Generate New equation

@@ -23,7 +23,9 @@ public class UIHnadler : MonoBehaviour
 
     private void Start()
     {
-
+        selectedLevel_Prefs = PlayerPrefs.GetInt("Selected_level", 1);
+        GameConstant.currentTexure = PlayerPrefs.GetInt("CurrentTexture", 0);
+        SetTexture(excavatorTextures[GameConstant.currentTexure]);
     }
 
     public void ShowHidePanelReset()
