@@ -36,6 +36,7 @@ namespace UnityEngine
         {
             var map = new Dictionary<Object, Object>();
             GameObject copy = CopyTree((GameObject)(Object)original, map);
+            copy.name += "(Clone)";
             foreach (var pair in map)
                 if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
             if (copy.activeSelf) Host.Activate(copy);
@@ -102,9 +103,10 @@ namespace UnityEngine
         }
 
         /// <summary>On an active object Awake and OnEnable run at once, as in Unity.</summary>
-        public T AddComponent<T>() where T : Component
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+        public Component AddComponent(Type componentType)
         {
-            var c = (T)Attach((Component)Activator.CreateInstance(typeof(T), true));
+            var c = Attach((Component)Activator.CreateInstance(componentType, true));
             if (c is MonoBehaviour && activeInHierarchy) Host.Activate(this);
             return c;
         }
