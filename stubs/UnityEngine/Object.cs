@@ -127,11 +127,6 @@ namespace UnityEngine
             foreach (var c in components.ToArray())
                 if (c is MonoBehaviour mb && !mb.destroyed) Host.Call(mb, methodName, value);
         }
-
-        public static GameObject Find(string name)
-        {
-            return Host.objects.Find(o => !o.destroyed && o.activeInHierarchy && o.name == name);
-        }
     }
 
     public class Component : Object
