@@ -11,7 +11,7 @@ public static class GameScenes
     public const int Splash = 0, Menu = 1, Gameplay = 2;
 
     /// <summary>The gameplay scene's objects that the scripts do not keep in a field.</summary>
-    public static GameObject Mother, Car, Excavator, DumpTruck, TrailerTruck, Days;
+    public static GameObject Mother, Car, Excavator, DumpTruck, TrailerTruck;
 
     public static void Register(int day)
     {
@@ -165,7 +165,6 @@ public static class GameScenes
         Mother.AddComponent<Animator>();
         Mother.AddComponent<Invector.CharacterController.vThirdPersonController>();
         gsh.thirdPersonPlayer_Mother = Mother;
-        gsh.MomAnimator = Mother.GetComponent<Animator>();
         Car = gsh.playerCar = Vehicle("Car");
         var body = Node("Body", Car);
         for (int i = 0; i < 4; i++) Node("Part" + i, body, false);
@@ -176,10 +175,10 @@ public static class GameScenes
 
         // Day N is child N: child 0 vehicle spawn, child 1 walking spawn, the day's triggers, last
         // the finish trigger. Day 0 is never opened.
-        Days = gsh.totalLevels_Parent = Node("Levels", root);
+        var days = gsh.totalLevels_Parent = Node("Levels", root);
         for (int day = 0; day < 8; day++)
         {
-            var level = Node("Day" + day, Days, false);
+            var level = Node("Day" + day, days, false);
             Node("VehicleSpawn", level).transform.position = new Vector3(day * 100, 0, 0);
             Node("WalkingSpawn", level).transform.position = new Vector3(day * 100, 0, 5);
             var spots = new System.Collections.Generic.List<LevelTaskHandler>();
