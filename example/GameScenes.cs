@@ -39,6 +39,12 @@ public static class GameScenes
         return dialog;
     }
 
+    public static string DialogText(GameObject dialog, bool panel)
+    {
+        var holder = panel ? dialog.transform.GetChild(1).GetChild(0) : dialog.transform.GetChild(0);
+        return holder.GetComponent<Text>().text;
+    }
+
     static GameObject Trigger(string name, GameObject parent, bool active)
     {
         var trigger = Node(name, parent, active);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 // Plays day N (1 to 7) from the splash to its complete dialog, then presses Next and shows the
 // next day's objective. Everything printed is read off the scene's objects.
@@ -29,7 +28,7 @@ int still = 0;
 for (int frame = 0; frame < 60 * 120 && !gsh.level_complete.activeSelf; frame++)
 {
     Host.Frame();
-    string text = Text(gsh.secObjective_dailoug, false);
+    string text = GameScenes.DialogText(gsh.secObjective_dailoug, false);
     still = text == secondary ? still + 1 : 0;
     secondary = text;
     if (gsh.secObjective_dailoug.activeSelf && still == 30 && text != printed)
@@ -62,12 +61,6 @@ return 0;
 
 static string Shown(GameObject go) { return go.activeInHierarchy ? "shown" : "hidden"; }
 
-static string Text(GameObject dialog, bool panel)
-{
-    var holder = panel ? dialog.transform.GetChild(1).GetChild(0) : dialog.transform.GetChild(0);
-    return holder.GetComponent<Text>().text;
-}
-
 // Waits for the dialog to open and its text to stop changing for half a second.
 static string Typed(Func<GameObject> dialog, bool panel)
 {
@@ -76,7 +69,7 @@ static string Typed(Func<GameObject> dialog, bool panel)
     for (int still = 0; still < 30; still++)
     {
         Host.Frame();
-        string now = Text(dialog(), panel);
+        string now = GameScenes.DialogText(dialog(), panel);
         if (now != last) { still = 0; last = now; }
     }
     return last.Replace("\n", " ");

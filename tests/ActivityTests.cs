@@ -10,7 +10,7 @@ public class ActivityTests : World
     public ActivityTests()
     {
         gsh = Play(1);
-        stick = gsh.thirdPersonControl.transform.GetChild(1).GetChild(2).GetComponent<InvectorJoystick>();
+        stick = Joystick(gsh);
         GameScenes.Mother.transform.position = new Vector3(3, 0, 4);
     }
 

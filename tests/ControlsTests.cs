@@ -7,7 +7,7 @@ public class ControlsTests : World
     public void ControlSwitchesMoveTheJoystickAndThePanels()
     {
         var gsh = Play(2);
-        var stick = gsh.thirdPersonControl.transform.GetChild(1).GetChild(2).GetComponent<InvectorJoystick>();
+        var stick = Joystick(gsh);
         gsh.loadCarControls();
         Assert.True(stick.stopMovement);
         Assert.True(gsh.vehicleControls.activeSelf);

@@ -1,14 +1,8 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class DayTests : World
 {
-    static string Text(GameObject dialog, bool panel)
-    {
-        return (panel ? dialog.transform.GetChild(1).GetChild(0) : dialog.transform.GetChild(0)).GetComponent<Text>().text;
-    }
-
     static GameObject Child(Gameplay_Script_Handler gsh, int day, int index)
     {
         return gsh.totalLevels_Parent.transform.GetChild(day).GetChild(index).gameObject;
@@ -30,12 +24,12 @@ public class DayTests : World
         Host.Run(0.1f);
         Assert.False(gsh.loadingScreenObject.activeSelf);
         Assert.True(gsh.objective_dailoug.activeSelf);
-        Assert.StartsWith("Day 3:\n", Text(gsh.objective_dailoug, true));
+        Assert.StartsWith("Day 3:\n", GameScenes.DialogText(gsh.objective_dailoug, true));
         string full = "Day 3:\n" + gsh.objectiveText[2];
         Host.Run(0.08f * gsh.objectiveText[2].Length - 0.2f);
-        Assert.NotEqual(full, Text(gsh.objective_dailoug, true));
+        Assert.NotEqual(full, GameScenes.DialogText(gsh.objective_dailoug, true));
         Host.Run(0.3f);
-        Assert.Equal(full, Text(gsh.objective_dailoug, true));
+        Assert.Equal(full, GameScenes.DialogText(gsh.objective_dailoug, true));
     }
 
     [Theory]
@@ -81,7 +75,7 @@ public class DayTests : World
         Assert.True(next.activeSelf);
         Assert.False(gsh.imageParent.gameObject.activeSelf);
         Host.Run(2f);
-        Assert.Equal(gsh.secObjective[11], Text(gsh.secObjective_dailoug, false));
+        Assert.Equal(gsh.secObjective[11], GameScenes.DialogText(gsh.secObjective_dailoug, false));
     }
 
     [Fact]
@@ -112,7 +106,7 @@ public class DayTests : World
         Assert.False(gsh.level_complete.activeSelf);
         Host.Run(0.2f);
         Assert.True(gsh.level_complete.activeSelf);
-        Assert.Equal(gsh.secObjective[33], Text(gsh.secObjective_dailoug, false));
+        Assert.Equal(gsh.secObjective[33], GameScenes.DialogText(gsh.secObjective_dailoug, false));
     }
 
     [Fact]
@@ -146,7 +140,7 @@ public class DayTests : World
             Assert.True(vehicle == null || vehicle.activeSelf);
             gsh.taskHandler(day);
             Host.Run(2f);
-            Assert.Equal(gsh.secObjective[objective], Text(gsh.secObjective_dailoug, false));
+            Assert.Equal(gsh.secObjective[objective], GameScenes.DialogText(gsh.secObjective_dailoug, false));
         }
         if (day == 2) gsh.taskHandler(day);
         if (vehicle != null) Assert.False(vehicle.activeSelf || gsh.vehicleCam.activeSelf);
@@ -177,7 +171,7 @@ public class DayTests : World
         Assert.True(end.CutScene.activeSelf);
         Host.Run(2f);
         Assert.True(gsh.IntroductionDialog.activeSelf);
-        Assert.Equal("Well done", Text(gsh.IntroductionDialog, true));
+        Assert.Equal("Well done", GameScenes.DialogText(gsh.IntroductionDialog, true));
         Host.Run(1.5f);
         Assert.False(gsh.IntroductionDialog.activeSelf);
         Host.Run(1.05f);

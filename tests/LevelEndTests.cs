@@ -119,7 +119,7 @@ public class LevelEndTests : World
         Assert.False(gsh.pause_dailoug.activeSelf);
         Assert.True(gsh.gp_1.activeSelf && gsh.gp_3.activeSelf && music.isPlaying);
 
-        var stick = gsh.thirdPersonControl.transform.GetChild(1).GetChild(2).GetComponent<InvectorJoystick>();
+        var stick = Joystick(gsh);
         stick.stopMovement = true;
         gsh.restart_game_play();
         Assert.False(stick.stopMovement);

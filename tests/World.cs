@@ -21,5 +21,10 @@ public abstract class World
         return Gameplay_Script_Handler.gsh;
     }
 
+    protected static InvectorJoystick Joystick(Gameplay_Script_Handler gsh)
+    {
+        return gsh.thirdPersonControl.transform.GetChild(1).GetChild(2).GetComponent<InvectorJoystick>();
+    }
+
     protected static GameObject Node(string name, GameObject parent = null) { return GameScenes.Node(name, parent); }
 }
