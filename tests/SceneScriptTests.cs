@@ -149,6 +149,7 @@ public class SceneScriptTests : World
         Host.Run(1.65f);
         Assert.Equal(new[] { "Model", "Effect", "FighterMom(Clone)" }, new[] { rig.GetChild(0).name, rig.GetChild(1).name, rig.GetChild(2).name });
         Assert.Equal(0.3f, rig.GetChild(2).position.y, 3);
+        Assert.True(rig.GetChild(2).gameObject.activeInHierarchy);
         Host.Run(0.2f);
         Assert.True(gsh.gp_1.activeSelf);
         var buttons = level.MomControls.transform.GetChild(0);

@@ -39,6 +39,7 @@ namespace UnityEngine
             copy.name += "(Clone)";
             foreach (var pair in map)
                 if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
+                else if (pair.Key is GameObject source) ((GameObject)pair.Value).activeFlag = source.activeFlag;
             if (copy.activeSelf) Host.Activate(copy);
             return (T)(Object)copy;
         }
