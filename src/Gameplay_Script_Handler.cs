@@ -292,12 +292,12 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			SoundManager_Script._instance.gameObject.GetComponent<AudioListener> ().enabled = true;
 		}
 		Debug.Log ("Hide Banner and Log Screen Event Call Sent");
-		ConsoliGSSUtills.logScreen ("User started playing : " + selectedLevel_Prefs);
 		ConsoliGSSUtills.hideBanner (); //Event - Hide Banner Ad
 		// Both values default to 1 when nothing is saved, so a first launch starts on day 1 with
 		// only day 1 unlocked.
 		selectedLevel_Prefs = PlayerPrefs.GetInt ("Selected_level", 1);
 		unlockedLevel_Prefs = PlayerPrefs.GetInt ("unlockLevel", 1);
+		ConsoliGSSUtills.logScreen ("User started playing : " + selectedLevel_Prefs);
 		// Time scale carries over between scene loads, and the pause, fail and complete paths
 		// leave it near zero, so it has to be put back to normal here.
 		Time.timeScale = 1f;

@@ -19,6 +19,7 @@ public class DayTests : World
         Assert.True(SoundManager_Script._instance.transform.GetChild(0).GetComponent<AudioSource>().isPlaying);
         Assert.Equal(1f, Time.timeScale);
         Assert.True(gsh.loadingScreenObject.activeSelf);
+        Assert.Contains("logScreen User started playing : 3", ConsoliGSSUtills.Requests);
         Host.Run(1.95f);
         Assert.False(gsh.objective_dailoug.activeSelf);
         Host.Run(0.1f);
