@@ -868,12 +868,14 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	public void pause_game_play(){ //Pausing the game play
 		if (SoundManager_Script._instance != null) { SoundManager_Script._instance.buttonClickSound ();SoundManager_Script._instance.gp_Sound_Stop();}
 		hide_all_game_play_buttons ();
-		StartCoroutine (delayedTimeScaler_Pause ());
+		pauseTimeScaler = delayedTimeScaler_Pause ();
+		StartCoroutine (pauseTimeScaler);
 		pause_dailoug.SetActive (true);
 	}
+	IEnumerator pauseTimeScaler;
 	/// <summary>
 	/// The half-second wait lets the pause dialog show before time is slowed to almost zero. The
-	/// interstitial is requested after the freeze.
+	/// interstitial is requested after the freeze. A resume within the wait stops it.
 	/// </summary>
 	IEnumerator delayedTimeScaler_Pause(){ //Level Pause Event
 		yield return new WaitForSeconds (0.5f);
@@ -890,6 +892,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			gp_1.SetActive (true);
 		}
 		gp_1.SetActive (true);
+		StopCoroutine (pauseTimeScaler);
 		Time.timeScale = 1f;
 		pause_dailoug.SetActive (false);
 	}

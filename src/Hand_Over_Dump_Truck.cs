@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Pours sand from the hand bucket: into the truck slots when inDumpTruck is set, otherwise onto
-/// the mud patch, where the third pour ends the level.
+/// Pours sand from the hand bucket: on "Cube" into the truck slots when inDumpTruck is set, on
+/// another collider whose name holds "Cube" onto the mud patch, where the third pour ends the level.
 /// </summary>
 public class Hand_Over_Dump_Truck : MonoBehaviour {
 
@@ -48,7 +48,7 @@ public class Hand_Over_Dump_Truck : MonoBehaviour {
 
 		}
 
-		if (col.transform.name.Contains ("Cube") && sand_InHand.activeInHierarchy && once_inStay) {
+		if (col.transform.name.Contains ("Cube") && sand_InHand.activeInHierarchy && once_inStay == false) {
 			if (bucket.transform.localEulerAngles.x > 30) {
 				if (arrow3.transform.localEulerAngles.x > 60) {
 					once_inStay = true;

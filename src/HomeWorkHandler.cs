@@ -18,10 +18,11 @@ public class HomeWorkHandler : MonoBehaviour
     public void CompareAnswer(int value)
     {
         print("value =" + value);
-        if (value==(int)Options.Cat||value==(int)Options.Dog|| value == (int)Options.Owl)
+        if ((value==(int)Options.Cat||value==(int)Options.Dog|| value == (int)Options.Owl) && WrongButtons[value].interactable)
         {
             RightButtons[value].gameObject.GetComponent<Image>().overrideSprite = RightTexture[value];
-            // A correct pick locks the wrong button of the same animal.
+            // A correct pick locks the wrong button of the same animal; a locked twin means the
+            // pick was counted already.
             WrongButtons[value].transform.GetComponent<Button>().interactable = false;
             Gameplay_Script_Handler.gsh.options_count = Gameplay_Script_Handler.gsh.options_count + 1;
         }

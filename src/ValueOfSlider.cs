@@ -16,7 +16,7 @@ public class ValueOfSlider : MonoBehaviour
         RaycastHit hit;
         Vector3 fwd = transform.TransformDirection(Vector3.forward);
 
-        if (Physics.Raycast(transform.position, fwd * rayDistance, out hit))
+        if (Physics.Raycast(transform.position, fwd, out hit, rayDistance))
         {
             Debug.Log(hit.collider.name);
             if (hit.collider.CompareTag("water"))
@@ -24,11 +24,13 @@ public class ValueOfSlider : MonoBehaviour
                 Debug.Log("machartun");
                 Gameplay_Script_Handler.gsh.taskslider.value -= 0.004f;
                 // The exact 0 check works because the Slider clamps at its minimum. The slider
-                // goes inactive, which leaves its value at 0 while the coroutine runs.
+                // goes inactive, which leaves its value at 0 while the coroutine runs, so this
+                // script stops here and the completion starts once.
                 if (Gameplay_Script_Handler.gsh.taskslider.value == 0)
                 {
                     Gameplay_Script_Handler.gsh.taskslider.gameObject.SetActive(false);
                     StartCoroutine(delayedLevelComplete());
+                    enabled = false;
                     
                 }
             }

@@ -61,8 +61,8 @@ public class ActivityTests : World
     [Fact]
     public void WateringDrainsTheSliderOnlyOnWaterThenCompletes()
     {
-        var hose = Node("Hose", gsh.gameObject);
-        hose.AddComponent<ValueOfSlider>().rayDistance = 10;
+        var hose = Node("Hose", gsh.gameObject).AddComponent<ValueOfSlider>();
+        hose.rayDistance = 4;
         var water = Node("Water", gsh.gameObject);
         water.transform.position = new Vector3(0, 0, 5);
         water.AddComponent<BoxCollider>();
@@ -72,10 +72,16 @@ public class ActivityTests : World
         Assert.Equal(0.02f, gsh.taskslider.value);
         water.tag = "water";
         Host.Frame();
+        Assert.Equal(0.02f, gsh.taskslider.value);
+        hose.rayDistance = 10;
+        Host.Frame();
         Assert.Equal(0.016f, gsh.taskslider.value, 4);
         Host.Run(0.1f);
         Assert.False(gsh.taskslider.gameObject.activeSelf);
         Assert.True(stick.stopMovement && !gsh.sprayWater.activeSelf);
+        gsh.showAllControls();
+        Host.Frame();
+        Assert.False(stick.stopMovement);
         Host.Run(2f);
         Assert.True(gsh.level_complete.activeSelf);
     }
@@ -147,6 +153,7 @@ public class ActivityTests : World
         Assert.Same(homework.RightTexture[1], homework.RightButtons[1].GetComponent<Image>().overrideSprite);
         Assert.False(homework.WrongButtons[1].interactable);
         Assert.True(homework.WrongButtons[0].interactable);
+        homework.CompareAnswer(0);
         homework.CompareAnswer(0);
         homework.Complete_Pressed();
         Assert.False(homework.Ok_Button.activeSelf || gsh.fadeToBlack.activeSelf);

@@ -4,7 +4,7 @@ using Xunit;
 public class ExcavatorTests : World
 {
     [Fact]
-    public void ThreeTiltedPoursFillTheTruckSwapTheTipperAndEndTheLevel()
+    public void ThreeTruckPoursSwapTheTipperAndThreeMudPoursEndTheLevel()
     {
         var gsh = Play(4);
         var hand = Node("Hand", gsh.gameObject);
@@ -32,7 +32,7 @@ public class ExcavatorTests : World
         {
             pour.sand_InHand.SetActive(true);
             hand.SendMessage("OnTriggerStay", cube);
-            Assert.True(pour.sandParticles.activeSelf);
+            Assert.True(pour.sandParticles.activeSelf && !pour.mudFall.activeSelf);
             Host.Run(1.1f);
             Assert.True(pour.sands_InDumpTruck[load].activeSelf);
             Assert.Equal(load < 2, !pour.sands_InDumpTruck[2].activeSelf);
@@ -40,7 +40,15 @@ public class ExcavatorTests : World
         }
         Host.Run(0.6f);
         Assert.True(pour.sandDumped_Tipper.activeSelf);
-        Assert.False(pour.sands_InDumpTruck[0].activeSelf);
+        Assert.False(pour.sands_InDumpTruck[0].activeSelf || pour.camAnimated.IsPlaying("LevelCompleteAnim"));
+        cube.name = "MudCube";
+        for (int load = 0; load < 3; load++)
+        {
+            pour.sand_InHand.SetActive(true);
+            hand.SendMessage("OnTriggerStay", cube);
+            Assert.True(pour.mudFall.activeSelf);
+            Host.Run(2.1f);
+        }
         Assert.True(pour.camAnimated.IsPlaying("LevelCompleteAnim"));
         Host.Run(6.1f);
         Assert.True(gsh.level_complete.activeSelf);

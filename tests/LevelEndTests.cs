@@ -118,6 +118,10 @@ public class LevelEndTests : World
         Assert.Equal(1f, Time.timeScale);
         Assert.False(gsh.pause_dailoug.activeSelf);
         Assert.True(gsh.gp_1.activeSelf && gsh.gp_3.activeSelf && music.isPlaying);
+        gsh.pause_game_play();
+        gsh.resume_game_play();
+        Host.Run(0.55f);
+        Assert.Equal(1f, Time.timeScale);
 
         var stick = Joystick(gsh);
         stick.stopMovement = true;

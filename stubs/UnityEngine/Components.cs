@@ -68,12 +68,13 @@ namespace UnityEngine
     {
         /// <summary>
         /// The nearest enabled box collider on an active object that the ray crosses; boxes that
-        /// hold the origin are skipped. Boxes are axis-aligned: position, size times localScale.
+        /// hold the origin are skipped, and so are those beyond maxDistance. Boxes are axis-aligned:
+        /// position, size times localScale.
         /// </summary>
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
         {
             hitInfo = default(RaycastHit);
-            float best = float.PositiveInfinity;
+            float best = maxDistance;
             float length = direction.magnitude;
             if (length == 0) return false;
             float[] o = { origin.x, origin.y, origin.z };
