@@ -304,7 +304,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
 		PlayerPrefs.SetInt ("ChartBoastPart", 1); //Part of Chartboast ad type in level number One
 
-		if(selectedLevel_Prefs <= totalLevels.Length){
+		if(selectedLevel_Prefs < totalLevels.Length){
 			loadNextLevel(selectedLevel_Prefs);//Loading the selected level
 		}
 		//Load Screen Coroutine for Remvoing prefab bugs
@@ -583,7 +583,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         {
             hoseInHand_Person.SetActive(false);
             loadThirdPersonControls();
-            fireSlider.gameObject.SetActive(false);
+            taskslider.gameObject.SetActive(false);
 
         }
     }
@@ -603,7 +603,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         {
             VaccumMan.SetActive(false);
             loadThirdPersonControls();
-            fireSlider.gameObject.SetActive(false);
+            taskslider.gameObject.SetActive(false);
 
         }
     }
@@ -796,9 +796,12 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         secObjective_dailoug.transform.GetChild(0).GetComponent<Text>().text = null;
         secObjective_dailoug.SetActive(true);
     }
+    IEnumerator secObjectiveTyping;
     void objective_textSec(int temp)
     {
-        StartCoroutine(delayForTextAnimation(secObjective[temp]));
+        if (secObjectiveTyping != null) { StopCoroutine(secObjectiveTyping); }
+        secObjectiveTyping = delayForTextAnimation(secObjective[temp]);
+        StartCoroutine(secObjectiveTyping);
     }
     public void openSecondaryObjective(int temp){
 		secObjective_dailoug.SetActive(true);
