@@ -412,7 +412,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         yield return new WaitForSeconds(8f);
         Cutscene7.SetActive(false);
         playerCar.SetActive(true);
-        playerCar.transform.GetChild(0).transform.GetChild(3).gameObject.SetActive(true);
+        playerCar.transform.GetChild(0).GetChild(3).gameObject.SetActive(true);
         vehicleCam.SetActive(true);
         playerCar.transform.position = totalLevels[selectedLevel_Prefs].transform.GetChild(0).position;
         playerCar.transform.rotation = totalLevels[selectedLevel_Prefs].transform.GetChild(0).rotation;
@@ -639,8 +639,8 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         }
         // GameConstants.HouseNo picks which door opens. Making the collider a trigger lets the
         // player walk through once the animation runs.
-        Door[GameConstants.HouseNo].transform.GetComponent<Animator>().enabled = true;
-        Door[GameConstants.HouseNo].transform.GetComponent<BoxCollider>().isTrigger = true;
+        Door[GameConstants.HouseNo].GetComponent<Animator>().enabled = true;
+        Door[GameConstants.HouseNo].GetComponent<BoxCollider>().isTrigger = true;
         DoorOpenBtn.SetActive(false);
     }
     public void civilClothesHandler(){ //Changing clothes pant/shorts

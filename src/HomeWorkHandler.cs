@@ -23,7 +23,7 @@ public class HomeWorkHandler : MonoBehaviour
             RightButtons[value].gameObject.GetComponent<Image>().overrideSprite = RightTexture[value];
             // A correct pick locks the wrong button of the same animal; a locked twin means the
             // pick was counted already.
-            WrongButtons[value].transform.GetComponent<Button>().interactable = false;
+            WrongButtons[value].interactable = false;
             Gameplay_Script_Handler.gsh.options_count = Gameplay_Script_Handler.gsh.options_count + 1;
         }
         else if (value == (int)Options.Cat_Wrong || value == (int)Options.Dog_Wrong || value == (int)Options.Owl_Wrong)

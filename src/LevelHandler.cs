@@ -65,8 +65,8 @@ public class LevelHandler : MonoBehaviour
             MomControls.SetActive(false);
             // The vehicle's first child is moved before the vehicle is activated, so it appears at
             // Player.
-            policeVehicle.transform.GetChild(0).gameObject.transform.position = Player.position;
-            policeVehicle.transform.GetChild(0).gameObject.transform.rotation = Player.rotation;
+            policeVehicle.transform.GetChild(0).position = Player.position;
+            policeVehicle.transform.GetChild(0).rotation = Player.rotation;
             policeVehicle.SetActive(true);
             vehicleControls.SetActive(true);
         }
@@ -95,8 +95,8 @@ public class LevelHandler : MonoBehaviour
         }
         else if (vehicleLevel)
         {
-            policeVehicle.transform.GetChild(0).gameObject.transform.position = Player.position;
-            policeVehicle.transform.GetChild(0).gameObject.transform.rotation = Player.rotation;
+            policeVehicle.transform.GetChild(0).position = Player.position;
+            policeVehicle.transform.GetChild(0).rotation = Player.rotation;
             policeVehicle.SetActive(true);
             vehicleControls.SetActive(true);
         }

@@ -96,15 +96,15 @@ public class QuizScreenHandler : MonoBehaviour
     {
        if(Random.Range(1, 100) % 2 == 1)
        {
-            Option1.gameObject.transform.GetChild(0).GetComponent<Text>().text = mAnswer.ToString();
-            Option2.gameObject.transform.GetChild(0).GetComponent<Text>().text = Random.Range(1, 50).ToString();
+            Option1.transform.GetChild(0).GetComponent<Text>().text = mAnswer.ToString();
+            Option2.transform.GetChild(0).GetComponent<Text>().text = Random.Range(1, 50).ToString();
             RightRef = Option1.gameObject;
             WrongRef = Option2.gameObject;
        }
        else
        {
-            Option2.gameObject.transform.GetChild(0).GetComponent<Text>().text = mAnswer.ToString();
-            Option1.gameObject.transform.GetChild(0).GetComponent<Text>().text = Random.Range(1, 50).ToString();
+            Option2.transform.GetChild(0).GetComponent<Text>().text = mAnswer.ToString();
+            Option1.transform.GetChild(0).GetComponent<Text>().text = Random.Range(1, 50).ToString();
             RightRef = Option2.gameObject;
             WrongRef = Option1.gameObject;
         }

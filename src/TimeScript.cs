@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class TimeScript : MonoBehaviour
 {
 
-    float minutes, seconds, temp;
+    float minutes, seconds;
     public Text TimerText;
     public float TimerVal;
     public bool mm_ss;
@@ -55,7 +55,7 @@ public class TimeScript : MonoBehaviour
             seconds = TimerVal % 60;
             if (!Stop)
             {
-                TimerText.text = (string.Format("{0:00}:{1:00}", minutes, seconds)).ToString();
+                TimerText.text = string.Format("{0:00}:{1:00}", minutes, seconds);
             }
         }
         else

@@ -10,7 +10,7 @@ public class SplashTests : World
         Host.Load(GameScenes.Splash);
         var sound = SoundManager_Script._instance;
         Host.Frame();
-        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(GameScenes.Menu, SceneManager.GetActiveScene().buildIndex);
         Assert.True(sound && sound.gameObject.activeInHierarchy);
 
         var copy = Node("SecondSoundManager");
