@@ -229,13 +229,13 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			charactersImages.transform.GetChild (countOfIntroMsg).gameObject.SetActive (true);
 		}
 		tutorial.transform.GetChild (countOfIntroMsg).gameObject.SetActive (true);
-		StartCoroutine (ShowMessage1 ());
+		StartCoroutine (delayedTutorialText ());
 
 	}
 	/// <summary>
 	/// The dialog text starts 4 seconds after the picture and tutorial step appear.
 	/// </summary>
-	IEnumerator ShowMessage1()
+	IEnumerator delayedTutorialText()
 	{
 		yield return new WaitForSeconds (4f);
 		initializeTutorial_Text ();
@@ -247,20 +247,20 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		IntroductionDialog.SetActive (true);
 		small_dailoug.SetActive (false);
 	}
-	void Intro_text(string temp,Text textfield)
+	void Intro_text(string message,Text textfield)
 	{
 		textfield.text = null;
-		StartCoroutine(StartTextAnimationForIntro(temp,textfield));
+		StartCoroutine(StartTextAnimationForIntro(message,textfield));
 	}
 	/// <summary>
 	/// Types one character every 0.08 s, so a 50-character message takes about 4 s. The OK button
 	/// stays hidden until typing ends.
 	/// </summary>
-	IEnumerator StartTextAnimationForIntro(string temp, Text textfield)
+	IEnumerator StartTextAnimationForIntro(string message, Text textfield)
 	{
-		for(int i = 0; i < temp.Length; i++)
+		for(int i = 0; i < message.Length; i++)
 		{
-			textfield.text += temp[i];
+			textfield.text += message[i];
 			yield return new WaitForSeconds(0.08f);
 		}
 		IntroductionDialogOkBtn.SetActive (true);
@@ -305,7 +305,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		PlayerPrefs.SetInt ("ChartBoastPart", 1); //Part of Chartboast ad type in level number One
 
 		if(selectedLevel_Prefs < totalLevels.Length){
-			loadNextLevel(selectedLevel_Prefs);//Loading the selected level
+			loadLevel(selectedLevel_Prefs);//Loading the selected level
 		}
 		//Load Screen Coroutine for Remvoing prefab bugs
 		StartCoroutine(loadScreenDisplay());
@@ -314,7 +314,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	/// Level numbers are used directly as child indices, so day N runs the Nth child under the
 	/// level parent (day 1 is child 1) and child 0 is never opened from here.
 	/// </summary>
-	void loadNextLevel(int levelNumber){ //
+	void loadLevel(int levelNumber){ //
 		totalLevels [levelNumber].SetActive (true);
 	}
 
@@ -758,35 +758,35 @@ public class Gameplay_Script_Handler : MonoBehaviour {
     /// The day header is written straight away and the objective is typed after it, so the text
     /// builds on top of the header.
     /// </summary>
-    void objective_text(string temp,Text textfield){ //Rezing the text and assigning it to the dailoug box
+    void objective_text(string objective,Text textfield){ //Rezing the text and assigning it to the dailoug box
 		textfield.text = null;
 		textfield.text = "Day " + (selectedLevel_Prefs ) + ":\n"; //Adding level number to the text
 
-		StartCoroutine(StartTextAnimation(temp,textfield));
+		StartCoroutine(StartTextAnimation(objective,textfield));
     }
 
-    public void smallobjective_text(string temp)
+    public void smallobjective_text(string message)
     {
-        small_dailoug.transform.GetChild(0).GetComponent<Text>().text = temp;
+        small_dailoug.transform.GetChild(0).GetComponent<Text>().text = message;
 
     }
-    public void smallobjective_text_new(string temp)
+    public void smallobjective_text_new(string message)
     {
       
         
-        StartCoroutine(delayForTextAnimation(temp));
+        StartCoroutine(delayForTextAnimation(message));
 
     }
     /// <summary>
     /// Clears the secondary dialog and types the new string into it at the same speed as the main
     /// objective.
     /// </summary>
-    IEnumerator delayForTextAnimation(string temp)
+    IEnumerator delayForTextAnimation(string message)
     {
         secObjective_dailoug.transform.GetChild(0).GetComponent<Text>().text = null;
-        for (int i = 0; i < temp.Length; i++)
+        for (int i = 0; i < message.Length; i++)
         {
-            secObjective_dailoug.transform.GetChild(0).GetComponent<Text>().text += temp[i];
+            secObjective_dailoug.transform.GetChild(0).GetComponent<Text>().text += message[i];
             yield return new WaitForSeconds(0.08f);
         }
     }
@@ -797,22 +797,22 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         secObjective_dailoug.SetActive(true);
     }
     IEnumerator secObjectiveTyping;
-    void objective_textSec(int temp)
+    void objective_textSec(int index)
     {
         if (secObjectiveTyping != null) { StopCoroutine(secObjectiveTyping); }
-        secObjectiveTyping = delayForTextAnimation(secObjective[temp]);
+        secObjectiveTyping = delayForTextAnimation(secObjective[index]);
         StartCoroutine(secObjectiveTyping);
     }
-    public void openSecondaryObjective(int temp){
+    public void openSecondaryObjective(int index){
 		secObjective_dailoug.SetActive(true);
 
 
-		objective_textSec (temp);
+		objective_textSec (index);
 	}
-	IEnumerator StartTextAnimation(string temp,Text textfield){ //Animating Raizing of text in objectives dailoug
-		for(int i = 0; i < temp.Length; i++)
+	IEnumerator StartTextAnimation(string objective,Text textfield){ //Animating Raizing of text in objectives dailoug
+		for(int i = 0; i < objective.Length; i++)
 		{
-			textfield.text += temp[i];
+			textfield.text += objective[i];
 			yield return new WaitForSeconds(0.08f);
 
 		}
@@ -826,7 +826,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		objective_dailoug.SetActive (false);
         GetComponent<TimeScript> ().enabled = true;
             if (SoundManager_Script._instance != null) { SoundManager_Script._instance.buttonClickSound (); }
-			StartCoroutine(disable_game_play_buttons_on_start(2f));
+			StartCoroutine(show_game_play_buttons_on_start(2f));
 
         if (selectedLevel_Prefs == 1)
         {
@@ -864,8 +864,8 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
 		if (SoundManager_Script._instance != null) { SoundManager_Script._instance.buttonClickSound (); }
 	}
-	IEnumerator disable_game_play_buttons_on_start(float disable_time){ //Delaying the time to show all gameplay buttons
-		yield return new WaitForSeconds(disable_time);
+	IEnumerator show_game_play_buttons_on_start(float show_time){ //Delaying the time to show all gameplay buttons
+		yield return new WaitForSeconds(show_time);
 		show_all_game_play_buttons ();
 	}
 	public void pause_game_play(){ //Pausing the game play

@@ -30,7 +30,7 @@ public class LevelCompletehandler : MonoBehaviour
     {
         if (other.gameObject.tag == "Player")
         {
-            StartCoroutine(ShowpArticles());
+            StartCoroutine(ShowParticles());
             // The object tagged Player must carry a Rigidbody.
             other.gameObject.GetComponent<Rigidbody>().isKinematic = true;
             transform.gameObject.GetComponent<MeshRenderer>().enabled = false;
@@ -47,7 +47,7 @@ public class LevelCompletehandler : MonoBehaviour
         other.gameObject.SetActive(false);
         }
     }
-    IEnumerator ShowpArticles()
+    IEnumerator ShowParticles()
     {
         // Level 7 adds 4 s before enabling the extra camera, so its whole sequence runs 4 s later.
         if(selectedLevel_Prefs==7)

@@ -115,28 +115,28 @@ public class LevelHandler : MonoBehaviour
     IEnumerator Transformation()
     {  
         Gameplay_Script_Handler.gsh.hide_all_game_play_buttons();
-        GameObject temp = SimpleMom.transform.parent.gameObject;
+        GameObject rig = SimpleMom.transform.parent.gameObject;
         // The FighterMom template is moved 0.3 above SimpleMom before the copy is made, so the
         // copy spawns there.
         FighterMom.transform.position = new Vector3(SimpleMom.transform.position.x, SimpleMom.transform.position.y + 0.3f, SimpleMom.transform.position.z);
         FighterMom.transform.rotation = SimpleMom.transform.rotation;
-        temp.transform.GetChild(2).position = SimpleMom.transform.position;
-        temp.transform.GetChild(2).rotation = SimpleMom.transform.rotation;
-        temp.transform.GetChild(2).gameObject.SetActive(true);
+        rig.transform.GetChild(2).position = SimpleMom.transform.position;
+        rig.transform.GetChild(2).rotation = SimpleMom.transform.rotation;
+        rig.transform.GetChild(2).gameObject.SetActive(true);
         // Every read of SimpleMom happens before this Destroy.
         Destroy(SimpleMom);
         yield return new WaitForSeconds(1f);
-        temp.transform.GetChild(1).GetChild(0).gameObject.SetActive(true);
+        rig.transform.GetChild(1).GetChild(0).gameObject.SetActive(true);
         yield return new WaitForSeconds(1f);
-        temp.transform.GetChild(1).GetChild(1).gameObject.SetActive(true);
+        rig.transform.GetChild(1).GetChild(1).gameObject.SetActive(true);
         yield return new WaitForSeconds(1.5f);
 
         yield return new WaitForSeconds(0.1f);
-        Destroy(temp.transform.GetChild(1).gameObject);
+        Destroy(rig.transform.GetChild(1).gameObject);
 
         GameObject go = Instantiate(FighterMom);
         // Setting parent this way keeps the copy's world position.
-        go.transform.parent = temp.transform;
+        go.transform.parent = rig.transform;
         yield return new WaitForSeconds(0.2f);
         Gameplay_Script_Handler.gsh.show_all_game_play_buttons();
         DisplayFightButton();
